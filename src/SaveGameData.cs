@@ -10,6 +10,12 @@ public static class IOErrorCode
 	public static readonly int DONT_EXISTS = 3;
 }
 
+public enum SaveGameOperation
+{
+	Write,
+	Read
+}
+
 
 public class SaveGameData
 {

@@ -1,0 +1,4 @@
+public interface IButtonNotification
+{
+	void OnButtonMoved(float delta);
+}

@@ -1,0 +1,7 @@
+public enum InputPhase
+{
+	InputBegan,
+	InputEnded,
+	InputFocusOn,
+	InputFocusOff
+}
