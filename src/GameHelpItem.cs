@@ -25,6 +25,7 @@ public class GameHelpItem : MonoBehaviour, IButtonNotification
 	public BroadcastCollider closeBColl;
 	
 	private bool moved;
+	private IEnumerator showRoutine;
 	
 	void Awake()
 	{
@@ -55,8 +56,7 @@ public class GameHelpItem : MonoBehaviour, IButtonNotification
 	{
 		if (state == ItemState.Visible || state == ItemState.Showing) {
 			current = null;
-			// Stops the string-named coroutine; it has effect only when started by name.
-			StopCoroutine("ShowButton");
+			StopCoroutine(this.showRoutine);
 			Hide();	
 		}
 	}
@@ -77,6 +77,7 @@ public class GameHelpItem : MonoBehaviour, IButtonNotification
 				if (!moved && state==ItemState.Hidden){
 					if (current != null)
 					{
+						current.StopCoroutine(current.showRoutine);
 						current.Hide();
 					}
 					
@@ -92,7 +93,8 @@ public class GameHelpItem : MonoBehaviour, IButtonNotification
 	
 	protected void Show(GameObject target, float delay = 0)
 	{
-		StartCoroutine(this.ShowButton(target, delay));
+		this.showRoutine = this.ShowButton(target, delay);
+		StartCoroutine(this.showRoutine);
 	}
 	
 	private IEnumerator ShowButton(GameObject target, float delay)

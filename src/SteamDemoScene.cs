@@ -35,6 +35,7 @@ public class SteamDemoScene : MonoBehaviour
 		{
 			urlVisited = true;
 			Application.OpenURL("https://itunes.apple.com/app/idYOUR_APP_ID");
+			return;
 		}
 		if(this.mainAudioSource.isPlaying)
 		{

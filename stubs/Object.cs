@@ -249,10 +249,9 @@ namespace UnityEngine
 			started.Step();
 		}
 
-		// Only coroutines started by name stop, and every coroutine here is started from an
-		// IEnumerator, so the engine's rule leaves them all running.
-		public void StopCoroutine(string methodName)
+		public void StopCoroutine(IEnumerator routine)
 		{
+			Engine.routines.RemoveAll(delegate(Engine.Routine running) { return running.routine == routine; });
 		}
 
 		public void Invoke(string methodName, float time)

@@ -80,5 +80,10 @@ public class ProgressTests : SceneTest
 		Assert.True(output.IndexOf("OpenURL") > output.IndexOf("Plane1 active=True"));
 		Assert.Contains("LoadLevel MenuIntro", output);
 		Assert.Contains("MainMenu active=True", output);
+
+		// The first tap after the audio ends only opens the store page; the next one goes to the menu.
+		output = Play("SteamDemo", "wait 12.5", "down", "up", "progress", "down");
+		Assert.InRange(output.IndexOf("OpenURL"), 0, output.IndexOf("level=SteamDemo"));
+		Assert.Contains("LoadLevel MenuIntro", output);
 	}
 }
