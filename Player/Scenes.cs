@@ -162,7 +162,7 @@ public static class Scenes
 		Scenes.Invoking("HelpBack", help, "OnBackButtonPressed");
 
 		GameHelpScreen screen = Scenes.Add<GameHelpScreen>("GameHelpScreen", null);
-		string[] names = Enum.GetNames(typeof(GameHelpScreen.HelpTtem));
+		string[] names = Enum.GetNames(typeof(GameHelpScreen.HelpItem));
 		screen.helpItems = new GameHelpItem[names.Length];
 		for (int i = 0; i < names.Length; i++)
 		{

@@ -140,14 +140,14 @@ public class ControlsMenu : Menu
             keys[i].BroadcastCollider.Input -= new BroadcastCollider.InputEventHandler(this.Piano_Input);
     }
 
-    void Piano_Input(InputPhase inputPhase, BroadcastCollider BroadcastCollider)
+    void Piano_Input(InputPhase inputPhase, BroadcastCollider broadcastCollider)
     {
         if (inputPhase != InputPhase.InputBegan)
             return;
 
         for (int i = 0; i < keys.Length; i++)
         {
-            if (keys[i].BroadcastCollider.Equals(BroadcastCollider))
+            if (keys[i].BroadcastCollider.Equals(broadcastCollider))
             {
                 // Unhooking all keys stops a second key from being pressed while one waits for a
                 // letter.
@@ -161,10 +161,10 @@ public class ControlsMenu : Menu
 
     public void SaveInput()
     {
-		var keyCode = new List<int>();
+		var keyCodes = new List<int>();
         for (int i = 0; i < this.keys.Length; i++)
-			keyCode.Add((int)keys[i].keyCode);
-		ProgressManager.Instance.KeyCodes=keyCode;
+			keyCodes.Add((int)keys[i].keyCode);
+		ProgressManager.Instance.KeyCodes=keyCodes;
 		// Refreshes the note bindings so the saved codes take effect at once.
 		BonusNote.InitKeyCodes();
 	}

@@ -100,31 +100,31 @@ public class DimmedFredericMenu : MonoBehaviour
         // Exponential approach: each frame covers deltaTime*speed of the remaining gap.
         var alpha = Mathf.Lerp(color.a, this.targetAlpha, Time.deltaTime * speed);
         // The normal layer targets the inverse of the dimmed alpha unless dimmed.
-        var alphaBis = mode==Menu.DimMode.Dimmed ? alpha : 1 - alpha;
+        var normalTarget = mode==Menu.DimMode.Dimmed ? alpha : 1 - alpha;
         // Snaps within 0.01 so the fade finishes instead of approaching forever.
-        var check = Mathf.Abs(alpha - this.targetAlpha) < 0.01f;
-        if (check)
+        var dimmedSettled = Mathf.Abs(alpha - this.targetAlpha) < 0.01f;
+        if (dimmedSettled)
             alpha = targetAlpha;
 		
         color.a = alpha;
 		dimmedMat.SetColor(colorPropertyID, color);
 		
         color = normalMat.GetColor(colorPropertyID);
-        var alphaBis2 = Mathf.Lerp(color.a, alphaBis, Time.deltaTime * speed);
-        var check2 = Mathf.Abs(alphaBis2 - this.targetAlpha) < 0.01f;
-        if (check2)
-            alphaBis2 = targetAlpha;
-        color.a = alphaBis2;
+        var normalAlpha = Mathf.Lerp(color.a, normalTarget, Time.deltaTime * speed);
+        var normalSettled = Mathf.Abs(normalAlpha - this.targetAlpha) < 0.01f;
+        if (normalSettled)
+            normalAlpha = targetAlpha;
+        color.a = normalAlpha;
         normalMat.SetColor(colorPropertyID, color);
 		
 		for(int i=0; i<rayMats.Length; i++)
 		{
 	        color = rayMats[i].GetColor(colorPropertyID);
-	        color.a = alphaBis2;
+	        color.a = normalAlpha;
 	        rayMats[i].SetColor(colorPropertyID, color);
 		}
         // Stops updating only when both layers have settled.
-        if (check && check2)
+        if (dimmedSettled && normalSettled)
             this.working = false;
     }
 }

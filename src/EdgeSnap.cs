@@ -6,7 +6,7 @@ public class EdgeSnap : MonoBehaviour {
 	{
 	    Snap();
 		// Snaps again whenever the screen resolution changes.
-		FredericScreenManager.Instance.ScreenResoulutionChanged += Snap;
+		FredericScreenManager.Instance.ScreenResolutionChanged += Snap;
 	}
 	
 	public void Snap()

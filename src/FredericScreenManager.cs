@@ -17,7 +17,7 @@ public class FredericScreenManager : MonoBehaviour
 		}
 	}
 
-	public event Action ScreenResoulutionChanged;
+	public event Action ScreenResolutionChanged;
 
 	private int width;
 	private int height;
@@ -34,7 +34,7 @@ public class FredericScreenManager : MonoBehaviour
 			return;
 		this.width = Screen.width;
 		this.height = Screen.height;
-		if (this.ScreenResoulutionChanged != null)
-			this.ScreenResoulutionChanged();
+		if (this.ScreenResolutionChanged != null)
+			this.ScreenResolutionChanged();
 	}
 }

@@ -5,7 +5,7 @@ public class GameHelpScreen : MonoBehaviour
     /// <summary>
     /// Names the help entries.
     /// </summary>
-    public enum HelpTtem
+    public enum HelpItem
     {
         Piano,
         Multiplier,

@@ -69,7 +69,7 @@ public class PushButton : BaseButton
 		this.bcoll.Input -= this.bcoll_Input;
 	}
 	
-	void bcoll_Input (InputPhase inputPhase, BroadcastCollider brodcastCollider)
+	void bcoll_Input (InputPhase inputPhase, BroadcastCollider broadcastCollider)
 	{
 		// While a short press is waiting out the minimum time, every input phase is ignored.
 		if(this._waiting)
