@@ -42,7 +42,7 @@ public class ControlsMenu : Menu
 			if ((int)this.keyCode == charNr)
 			{
 				this.charText.Text=string.Empty;
-				this.keyCode = (KeyCode)0;
+				this.keyCode = KeyCode.None;
 				return true;
 			}
 			return false;
@@ -68,7 +68,7 @@ public class ControlsMenu : Menu
 		{
 			if (!this.pressed)
 				return false; 
-			if (this.keyCode != (KeyCode)0)
+			if (this.keyCode != KeyCode.None)
 		        this.charText.Text = this.keyCode.ToString();
 			return true;
 		}

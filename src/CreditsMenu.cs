@@ -30,7 +30,7 @@ public class CreditsMenu : Menu
         if(Input.touchCount != 2)
             return;
 
-        int index = System.Array.IndexOf<BroadcastCollider>(this.bcolls, broadcastCollider);
+        int index = System.Array.IndexOf(this.bcolls, broadcastCollider);
         if (index >= 0 && index < indices.Length && indices[currentIndex] == index)
         {
             this.currentIndex++;
@@ -48,7 +48,7 @@ public class CreditsMenu : Menu
 
     public void OnBackButtonPressed()
     {
-        this.GoBack((BaseButton)null);
+        this.GoBack(null);
     }
 	
 	/// <summary>

@@ -1,8 +1,6 @@
 using System;
 using UnityEngine;
 using System.Collections;
-// ReSharper disable once RedundantUsingDirective
-using Syrorio.Core;
 
 public class GameHelpItem : MonoBehaviour, IButtonNotification 
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Syrorio.Core;
-// ReSharper disable RedundantUsingDirective
-// ReSharper restore RedundantUsingDirective
 
 public class HelpMenu : Menu
 {
@@ -50,7 +48,7 @@ public class HelpMenu : Menu
 	
 	public void OnBackButtonPressed()
 	{
-        this.GoBack((BaseButton)null);
+        this.GoBack(null);
 	}
 	
 	protected override void GoBack(BaseButton btn)

@@ -7,8 +7,7 @@ public class InvokeButton : MonoBehaviour {
 	
 	void Start()
 	{
-        BroadcastCollider collider = base.GetComponent<BroadcastCollider>();
-        collider.InputBegan += new BroadcastCollider.InputBeganEventHandler(ButtonPressed);
+        this.GetComponent<BroadcastCollider>().InputBegan += new BroadcastCollider.InputBeganEventHandler(ButtonPressed);
 	}
 	
 	void ButtonPressed()

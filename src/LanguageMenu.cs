@@ -28,7 +28,7 @@ public class LanguageMenu : Menu
     void LanguageMenu_Click(BaseButton source)
     {
         // The button index is used directly as the language id, so order must match.
-        int langId = Array.IndexOf<BaseButton>(this.buttonLanguages, source);
+        int langId = Array.IndexOf(this.buttonLanguages, source);
 		if(DebuggerLog.Menu) Debug.Log("CLICK " + langId);
         this.UpdateLanguage(langId);
         this.SetCurrentFlag();
@@ -38,7 +38,7 @@ public class LanguageMenu : Menu
     {
         int langId = ProgressManager.Instance.LanguageID;
         for (int i = 0; i < this.flags.Length; i++)
-			((Component)this.flags[i]).gameObject.SetActive(i==langId);
+			this.flags[i].gameObject.SetActive(i==langId);
 	}
 
 	public void UpdateLanguage(int langId)

@@ -30,9 +30,9 @@ public class SaveGameData
 	/// </summary>
 	public bool IsWorking 
 	{
-		[MethodImplAttribute(MethodImplOptions.Synchronized)]
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		get { return this.isWorking; }
-		[MethodImplAttribute(MethodImplOptions.Synchronized)]
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private set { this.isWorking = value; }
 	}
 
@@ -77,7 +77,6 @@ public class SaveGameData
 	/// </summary>
 	public static void ExecuteSaveGame(object state)
 	{
-		SaveGameData saveGameData = (SaveGameData) state;
-		saveGameData.Execute();
+		((SaveGameData) state).Execute();
 	}
 }
